@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Diagnostics;
 using System.IO;
@@ -44,6 +45,7 @@ namespace RenreTor
 		
 		bool DoDownload(){
 			bool bRetour 	= false;
+			string strUrlBase	= ConfigurationManager.AppSettings["UrlBase"];
 			
 			//*** Téléchargement ***
 			
@@ -56,23 +58,23 @@ namespace RenreTor
 			progressBar.Show();
 			this.Refresh();
 			
-			bRetour = DownloadFileHttp("https://downloads.example/disk/ObnelioCalc/ObnelioCalc.exe",					String.Empty,		"ObnelioCalc.exe");
+			bRetour = DownloadFileHttp(strUrlBase + "ObnelioCalc.exe",					String.Empty,		"ObnelioCalc.exe");
 			if (!bRetour){
 				progressBar.PerformStep();
 				progressBar.Refresh();
-				bRetour = DownloadFileHttp("https://downloads.example/disk/ObnelioCalc/fr-FR/ObnelioCalc.resources.dll",	"fr-FR",	"ObnelioCalc.resources.dll");
+				bRetour = DownloadFileHttp(strUrlBase + "fr-FR/ObnelioCalc.resources.dll",	"fr-FR",	"ObnelioCalc.resources.dll");
 			}
 			if (!bRetour){
 				progressBar.PerformStep();
 				progressBar.Refresh();
-				bRetour = DownloadFileHttp("https://downloads.example/disk/ObnelioCalc/it-IT/ObnelioCalc.resources.dll",		"it-IT",	"ObnelioCalc.resources.dll");
+				bRetour = DownloadFileHttp(strUrlBase + "it-IT/ObnelioCalc.resources.dll",		"it-IT",	"ObnelioCalc.resources.dll");
 			}
 			if (!bRetour){
 				progressBar.PerformStep();
 				progressBar.Refresh();
 				//*** Package minimal éventuel
 				if (!File.Exists(m_strDirDest + Path.DirectorySeparatorChar +"ObnelioCalc.exe.config")){
-					DownloadFileHttp("https://downloads.example/disk/ObnelioCalc/ObnelioCalc.exe.config",		String.Empty,	"ObnelioCalc.exe.config");
+					DownloadFileHttp(strUrlBase + "ObnelioCalc.exe.config",		String.Empty,	"ObnelioCalc.exe.config");
 				}
 			}
 			
