@@ -127,12 +127,19 @@ namespace RenreTor
 					fiFileDest						= new FileInfo(m_strDirDest + Path.DirectorySeparatorChar + strSousDir + Path.DirectorySeparatorChar + strFileDest);
 				}
 				
-				fileStreamDest						= File.Create(fiFileDest.FullName, tampon.Length, FileOptions.WriteThrough);
+				// Téléchargement dans un fichier à part : le fichier en place n'est remplacé qu'une fois le transfert complet
+				fileStreamDest						= File.Create(fiFileDest.FullName + ".tmp", tampon.Length, FileOptions.WriteThrough);
 				txtInfos.AppendText(strSousDir+  Path.DirectorySeparatorChar + fiFileDest.Name+ "...");
 				while((nBytesRead = NetStream.Read(tampon, 0, i)) != 0){
 					fileStreamDest.Write(tampon, 0, nBytesRead);
 				}
+				if (fileStreamDest.Length < Response.ContentLength){	// connexion coupée avant la fin annoncée
+					throw new EndOfStreamException();
+				}
 				fileStreamDest.Flush();
+				fileStreamDest.Close();
+				File.Delete(fiFileDest.FullName);
+				File.Move(fiFileDest.FullName + ".tmp", fiFileDest.FullName);
 			}
 			catch(Exception e){
 				MessageBox.Show( ((rbtnItalien.Checked) ? "File " : "Fichier ") +strFileSource + Environment.NewLine + e.Message);

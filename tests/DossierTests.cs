@@ -123,6 +123,24 @@ namespace RenreTor.Tests
 		}
 		
 		[Fact]
+		public void ConnexionCoupee_EchecEtProgrammeEnPlaceIntact()
+		{
+			File.WriteAllText(m_strDir + "/ObnelioCalc.exe", "en place");
+			TcpListener	ecoute	= new TcpListener(IPAddress.Loopback, 0);
+			ecoute.Start();
+			new Thread(() => {
+				using (TcpClient client = ecoute.AcceptTcpClient()){
+					client.GetStream().Read(new byte[4096], 0, 4096);
+					byte[]	reponse	= Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 100000\r\n\r\ndebut");
+					client.GetStream().Write(reponse, 0, reponse.Length);
+				}
+				ecoute.Stop();
+			}) { IsBackground = true }.Start();
+			Assert.EndsWith("Echec", Lancer(s_strPilote, "http://127.0.0.1:" + ((IPEndPoint)ecoute.LocalEndpoint).Port + "/", "rbtnFrancais btnDownload"));
+			Assert.Equal("en place", File.ReadAllText(m_strDir + "/ObnelioCalc.exe"));
+		}
+		
+		[Fact]
 		public void BoutonObnelioCalc_LanceLeProgrammeDuDossier()
 		{
 			Deposer("ObnelioCalc.exe", m_strDir);
