@@ -114,8 +114,8 @@ namespace RenreTor
 				Response							= (HttpWebResponse)WebRq.GetResponse();
 				NetStream							= Response.GetResponseStream();
 				
-				int 	i 						= 1024;   // taille du tampon
-				byte[] 	tampon					= new byte[i];
+				int 	nTailleTampon			= 1024;   // taille du tampon
+				byte[] 	tampon					= new byte[nTailleTampon];
 				int 	nBytesRead				= 0;   // compteur d’octets lus
 				
 				if (strSousDir == string.Empty){
@@ -130,7 +130,7 @@ namespace RenreTor
 				// Téléchargement dans un fichier à part : le fichier en place n'est remplacé qu'une fois le transfert complet
 				fileStreamDest						= File.Create(fiFileDest.FullName + ".tmp", tampon.Length, FileOptions.WriteThrough);
 				txtInfos.AppendText(strSousDir+  Path.DirectorySeparatorChar + fiFileDest.Name+ "...");
-				while((nBytesRead = NetStream.Read(tampon, 0, i)) != 0){
+				while((nBytesRead = NetStream.Read(tampon, 0, nTailleTampon)) != 0){
 					fileStreamDest.Write(tampon, 0, nBytesRead);
 				}
 				if (fileStreamDest.Length < Response.ContentLength){	// connexion coupée avant la fin annoncée
