@@ -168,8 +168,6 @@ namespace RenreTor
 		
 		void OnBtnRunObnelioCalcClick(object sender, EventArgs e)
 		{
-			string	str					="";
-			
 			if (File.Exists(m_strDirDest + Path.DirectorySeparatorChar +"ObnelioCalc.exe")){
 				try{
 					Process p			= new Process();
@@ -187,8 +185,7 @@ namespace RenreTor
 					MessageBox.Show(ex.Message);
 				}
 			}else{
-				str						= ((rbtnItalien.Checked) ? "Il programma 'ObnelioCalc.exe' non è stato trovato" : "L'application 'ObnelioCalc.exe' n'a pas été trouvée") + Environment.NewLine;
-				txtInfos.AppendText(str);
+				txtInfos.AppendText(((rbtnItalien.Checked) ? "Il programma 'ObnelioCalc.exe' non è stato trovato" : "L'application 'ObnelioCalc.exe' n'a pas été trouvée") + Environment.NewLine);
 			}
 
 		}
