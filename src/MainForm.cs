@@ -128,7 +128,8 @@ namespace RenreTor
 				}
 				
 				// Téléchargement dans un fichier à part : le fichier en place n'est remplacé qu'une fois le transfert complet
-				fileStreamDest						= File.Create(fiFileDest.FullName + ".tmp", tampon.Length, FileOptions.WriteThrough);
+				string	strFileTmp					= fiFileDest.FullName + ".tmp";
+				fileStreamDest						= File.Create(strFileTmp, tampon.Length, FileOptions.WriteThrough);
 				txtInfos.AppendText(strSousDir+  Path.DirectorySeparatorChar + fiFileDest.Name+ "...");
 				while((nBytesRead = NetStream.Read(tampon, 0, nTailleTampon)) != 0){
 					fileStreamDest.Write(tampon, 0, nBytesRead);
@@ -139,7 +140,7 @@ namespace RenreTor
 				fileStreamDest.Flush();
 				fileStreamDest.Close();
 				File.Delete(fiFileDest.FullName);
-				File.Move(fiFileDest.FullName + ".tmp", fiFileDest.FullName);
+				File.Move(strFileTmp, fiFileDest.FullName);
 			}
 			catch(Exception e){
 				MessageBox.Show( ((rbtnItalien.Checked) ? "File " : "Fichier ") +strFileSource + Environment.NewLine + e.Message);
